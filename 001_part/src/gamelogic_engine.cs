@@ -191,8 +191,9 @@ public class gamelogic_engine : MonoBehaviour {
 		
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), game_bg);
 		
-		// GUI colors use a 0 to 1 range, so alpha 50 and 255 both clamp to fully opaque.
-		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 50);
+		// GUI colors use a 0 to 1 range: the overlay is drawn at 50 of 255, and 255 clamps to
+		// fully opaque.
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, 50 / 255f);
 		
 		
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), txt_bg);

@@ -15,9 +15,9 @@ public class CollisionTest : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The name OnTr is not a Unity message, so this method is never called by the engine.
+	/// A collision with the bounds shows the Level_Complete banner.
 	/// </summary>
-	void OnTr(Collision2D coll)
+	void OnCollisionEnter2D(Collision2D coll)
 	{
 		if(coll.gameObject.tag == "Bounds")
 		{

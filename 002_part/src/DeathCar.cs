@@ -63,9 +63,8 @@ public class DeathCar : MonoBehaviour {
 		if (Input.GetKey(KeyCode.N) )
 		{
 		}
-		// With &&, the keyboard path allows a boost at exactly 0 fill, but the on-screen booston
-		// path needs fill above 0.
-		if( Input.GetKey(KeyCode.D) && fillValue >= 0 || GameComplete.booston == true &&fillValue >0)
+		// Both the keyboard path and the on-screen booston path need fill above 0.
+		if( Input.GetKey(KeyCode.D) && fillValue > 0 || GameComplete.booston == true &&fillValue >0)
 		{
             // Each physics step of boosting costs 0.02 in total, counting this line and the
             // coroutine, so a full bar of 1 lasts about 50 steps.
@@ -74,8 +73,8 @@ public class DeathCar : MonoBehaviour {
 		}
 		if(Input.GetKey(KeyCode.B)&&Camera.main.GetComponent<CarGameManager>().boost>0)
 		{
-			// Nitro is raised here but is not read anywhere in this class.
-			GetComponent<DeathCar>().Nitro += 50;
+			// A banked boost goes into the bar, as the Get Boost button's path does.
+			GetComponent<DeathCar>().fillValue++;
 			Camera.main.GetComponent<CarGameManager> ().boost--;
 
 		}

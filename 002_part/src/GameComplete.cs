@@ -108,11 +108,18 @@ public class GameComplete : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This is set every frame while the race scene is running.
+	/// This is set every frame while the race scene is running. The back key opens the exit
+	/// prompt, which yes() and no() close.
 	/// </summary>
 	void Update() 
 	{
 		MainMenu.isScoreBack = true;	
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			NGUITools.SetActive(exit_prompt, true);
+			Time.timeScale = 0;
+			butn_false();
+		}
 	}
 	
 	/// <summary>

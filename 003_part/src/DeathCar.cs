@@ -32,9 +32,9 @@ public class DeathCar : MonoBehaviour
 
         if (Nitro >= 100)
             Nitro = 100;
-        // An empty meter refills to a full 100 at once instead of staying empty.
+        // An empty meter stays empty until a boost pickup.
         if (Nitro <= 0)
-            Nitro = 100;
+            Nitro = 0;
     }
 
     public virtual void FixedUpdate()
