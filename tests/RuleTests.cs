@@ -47,14 +47,13 @@ public class RuleTests : Play
 	[Fact]
 	public void Mode_two_time_follows_the_level_band()
 	{
-		Unlock("LevelArray2");
 		var times = Enumerable.Range(1, 20).Select(level =>
 		{
 			Host.Reset();
 			Unlock("LevelArray2");
 			Race(level, 2);
 			return GameComplete.int_Time;
-		});
+		}).ToArray();
 		Assert.Equal(new[] { 30, 30, 35, 35, 40, 40, 40, 45, 45, 45, 40, 50, 50, 50, 60, 70, 90, 110, 120, 120 }, times);
 	}
 }
