@@ -232,7 +232,6 @@ namespace UnityEngine
 		}
 
 		internal GameObject Root { get { return transform.parent == null ? this : transform.parent.gameObject.Root; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
