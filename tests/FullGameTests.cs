@@ -111,6 +111,7 @@ public class FullGameTests : Play
 		Assert.Equal(new[] { -26f, -26f }, new[] { front.torque, rear.torque });
 		Run("hold S", "frames 1", "release S");
 		Assert.Equal(new[] { -6f, -6f }, new[] { front.torque, rear.torque });
+		Assert.Equal(1, Part<AudioSource>("DaTruck").plays);
 
 		Run("tap GameComplete RaceOn Race");
 		var race = Part<AudioSource>("Race");
@@ -192,8 +193,8 @@ public class FullGameTests : Play
 	public void A_crash_explodes_and_three_seconds_later_submits_a_new_best_and_shows_game_over()
 	{
 		Race();
-		Run("touch DaTruck Money", "touch DaTruck Ground", "wait 2.9");
-		Assert.True(Placed("Explosion(Clone)"));
+		Run("touch DaTruck Money", "touch DaTruck Ground", "touch DaTruck Line", "wait 2.9");
+		Assert.Single(Host.Objects, o => o.name == "Explosion(Clone)");
 		Assert.False(PlayerPrefs.HasKey("Old_Score"));
 		Run("wait 0.2");
 		Assert.Equal(16, PlayerPrefs.GetInt("Old_Score"));

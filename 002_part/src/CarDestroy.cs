@@ -33,19 +33,19 @@ public class CarDestroy : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        // Fire guards only the ground case, so touching "Line" or "Game_over_line" again starts
-        // another explosion and another score submission.
+        // Fire guards every case, so a later contact starts no second explosion or score
+        // submission.
         if (coll.gameObject.tag == "Ground" && !Fire)
         {
             Fire = true;
             OnFire();
         }
-        if (coll.gameObject.tag == "Line")
+        if (coll.gameObject.tag == "Line" && !Fire)
         {
             Fire = true;
             OnFire();
         }
-        if (coll.gameObject.tag == "Game_over_line")
+        if (coll.gameObject.tag == "Game_over_line" && !Fire)
         {
             Fire = true;
             // Reaching the game-over line marks the run as no longer live before the explosion

@@ -46,9 +46,10 @@ public class DeathCar : MonoBehaviour {
 	{
 		if (Input.GetKey(KeyCode.W) || GameComplete.raceon == true)
 		{
-            // Play restarts the audio source on every physics step while the throttle or brake is
-            // held.
-            GetComponent<AudioSource>().Play();
+            // The sound starts only when it is not already playing, so it plays through while the
+            // throttle or brake is held.
+            if (!GetComponent<AudioSource>().isPlaying)
+                GetComponent<AudioSource>().Play();
             // A negative torque drives forward and a positive torque brakes or reverses; the
             // throttle is 1.3 times stronger.
             FWheel.rigidbody2D.AddTorque(power * force * -1.3f);
@@ -56,7 +57,8 @@ public class DeathCar : MonoBehaviour {
 		}
 		if (Input.GetKey(KeyCode.S) || GameComplete.brekon == true)
 		{
-            GetComponent<AudioSource>().Play();
+            if (!GetComponent<AudioSource>().isPlaying)
+                GetComponent<AudioSource>().Play();
             FWheel.rigidbody2D.AddTorque(power * force * 1.0f);
 			RWheel.rigidbody2D.AddTorque(power *  force * 1.0f);
 		}

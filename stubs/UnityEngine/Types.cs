@@ -89,6 +89,7 @@ namespace UnityEngine
 		/// <summary>The host's record: whether it plays, and how many plays were started.</summary>
 		internal bool playing;
 		internal int plays;
+		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; plays++; }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip one) { clip = one; plays++; }
