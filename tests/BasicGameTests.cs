@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the basic game (003), one test each, in the order of jobs.md.</summary>
+/// <summary>The jobs of the basic game (Basic/), one test each, in the order of jobs.md.</summary>
 public class BasicGameTests : Play
 {
 	static void Basic()
