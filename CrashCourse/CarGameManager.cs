@@ -10,8 +10,8 @@ public class CarGameManager : MonoBehaviour
     public int boost;
     GameObject MyCar;
     GameObject Game_over_line;
-    float Game_line;
-    float main_camera;
+    float line_x;
+    float camera_x;
     public Texture2D PauseImg;
     public Texture2D PauseIcon;
     public Texture2D BgImg;
@@ -24,11 +24,11 @@ public class CarGameManager : MonoBehaviour
     void Start()
     {
         MyCar = GameObject.FindGameObjectWithTag("Car");
-        // cur_score set means the score and coins carried over from the previous level are
+        // keep_score set means the score and coins carried over from the previous level are
         // restored from PlayerPrefs instead of starting at zero.
-        if (GameComplete.cur_score == true)
+        if (GameComplete.keep_score == true)
         {
-            GameComplete.cur_score = false;
+            GameComplete.keep_score = false;
             GameComplete.Cur_Score = PlayerPrefs.GetInt("Current_Score");
             GameComplete.cur_Coins = PlayerPrefs.GetInt("cur_Coins");
             GameComplete.Load_Level_Prefebs();
@@ -159,12 +159,12 @@ public class CarGameManager : MonoBehaviour
     void LateUpdate()
      {
        
-        Game_line = GameComplete.Game_over_line.transform.localPosition.x;
-         main_camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().transform.position.x;
+        line_x = GameComplete.Game_over_line.transform.localPosition.x;
+         camera_x = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().transform.position.x;
         // Within 11 units of the game-over line, horizontal tracking stops and only height follows
         // the car; for example, with the line at x = 100, the x position freezes once the camera
         // passes x = 89.
-        if (main_camera > Game_line - 11)
+        if (camera_x > line_x - 11)
         {
             GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().transform.position = new Vector3(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().transform.position.x, MyCar.transform.position.y,
         transform.position.z);

@@ -26,7 +26,7 @@ public class GameComplete : MonoBehaviour {
 	private AudioClip acc_audio, button_sound;
 	private Vector3 mainmenu_oldpos, replay_oldpos, mainmenu_newpos, replay_newpos;
 	public static int Cur_Score, cur_Coins;
-	public static bool cur_score;
+	public static bool keep_score;
 	private bool levelcomplete;
 	public static bool raceon = false, raceoff, brekon = false, brekoff, booston = false, getboost = false, on_pause = false, jump_on = false, jump_off = false;
 	private float fillvalue;
@@ -97,11 +97,11 @@ public class GameComplete : MonoBehaviour {
 		PlayerPrefs.SetInt("Current_Score", Cur_Score);
 		PlayerPrefs.SetInt("cur_Coins", cur_Coins);
 		
-		using(var loginPan = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+		using(var jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		{
-			using(var pan = loginPan.GetStatic<AndroidJavaObject>("ctx"))
+			using(var activity = jc.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				pan.Call("hideAds", true);
+				activity.Call("hideAds", true);
 			}
 		} 
 		
@@ -157,11 +157,11 @@ public class GameComplete : MonoBehaviour {
 
 	private void LeaderBoard(int score)
 	{
-		using(var loginPan = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
+		using(var jc = new AndroidJavaClass("com.games.apps.main.MainPanelActivity"))
 		{
-			using(var pan = loginPan.GetStatic<AndroidJavaObject>("ctx"))
+			using(var activity = jc.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				pan.Call("submitScoreOnGBoard", score, "Best Score");
+				activity.Call("submitScoreOnGBoard", score, "Best Score");
 			}
 		}
 	}
@@ -259,7 +259,7 @@ public class GameComplete : MonoBehaviour {
 	void NextLevel()
 	{
 		gamelogic_engine.sound_on = true;
-		cur_score = true;
+		keep_score = true;
 		PlayerPrefs.SetInt("Current_Score", Cur_Score);
 		PlayerPrefs.SetInt("cur_Coins", cur_Coins);
 
@@ -314,7 +314,7 @@ public class GameComplete : MonoBehaviour {
 	void Replay()
 	{
 		gamelogic_engine.sound_on = true;
-		cur_score = true;
+		keep_score = true;
 
 		AccNBreakTrue();
 		raceon = false;
@@ -660,7 +660,7 @@ public class GameComplete : MonoBehaviour {
 		}
 		else
 		{
-			cur_score = true;
+			keep_score = true;
 			raceon = false;
 			brekon = false;
 			Application.LoadLevel(Application.loadedLevel);	

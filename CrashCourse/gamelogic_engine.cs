@@ -20,7 +20,7 @@ public class gamelogic_engine : MonoBehaviour {
 	public static bool game_sound_on, game_sound_off;
 	public static int music;
 	public GameObject PrivacyPolicy_Prompt;
-	private int temp = 0;
+	private int swipe_frames = 0;
 
 	public static int fullAds_counter, sticky_counter = 0;
 	bool static_sticky = false;
@@ -142,17 +142,17 @@ public class gamelogic_engine : MonoBehaviour {
 			// Counts frames while the prompt is shown: 30 frames show download_games, then 21
 			// frames show more_games, then it repeats. The counter resets after passing 50, so
 			// games swaps about once per half-cycle. It depends on frame rate, not on time.
-			if (temp >= 30) {
+			if (swipe_frames >= 30) {
 				games = more_games;
-			} else if (temp < 30) {
+			} else if (swipe_frames < 30) {
 				games = download_games;
 			}
 			
-			if (temp > 50) {
-				temp = 0;
+			if (swipe_frames > 50) {
+				swipe_frames = 0;
 			}
 			
-			temp = temp + 1;
+			swipe_frames = swipe_frames + 1;
 		}
 	}
 
