@@ -91,14 +91,12 @@ public class CarGameManager : MonoBehaviour
     {
         // The camera sits 3 units ahead and 2 units above the car; in LateUpdate it follows the
         // position after this frame's movement.
-        float targetX = MyCar.transform.position.x + 3;
         Vector3 cameraPos = Camera.main.transform.position;
-        cameraPos.x = targetX;
+        cameraPos.x = MyCar.transform.position.x + 3;
         Camera.main.transform.position = cameraPos;
 
-        float targetY = MyCar.transform.position.y + 2;
         cameraPos = Camera.main.transform.position;
-        cameraPos.y = targetY;
+        cameraPos.y = MyCar.transform.position.y + 2;
         Camera.main.transform.position = cameraPos;
 
     }

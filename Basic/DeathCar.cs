@@ -67,11 +67,6 @@ public class DeathCar : MonoBehaviour
             yield return new WaitForSeconds(2);
 
             force -= 0.5f;    
-           
-            
-
-            yield break;
-
         }
     }
 

@@ -22,7 +22,7 @@ public class ChangeCar : MonoBehaviour
                 tire2 = wheellist[1];
             }
         }
-        Object[] skin = Resources.LoadAll("Carbody", typeof(Sprite));
+        Resources.LoadAll("Carbody", typeof(Sprite));
  
         // Skins change every 4 levels: levels 1 to 4 use set 0, 5 to 8 set 1, and so on up to set
         // 4 for levels 17 to 20. Outside 1 to 20 the prefab's own sprites are kept.

@@ -76,7 +76,7 @@ public class DeathCar : MonoBehaviour {
 		if(Input.GetKey(KeyCode.B)&&Camera.main.GetComponent<CarGameManager>().boost>0)
 		{
 			// A banked boost goes into the bar, as the Get Boost button's path does.
-			GetComponent<DeathCar>().fillValue++;
+			fillValue++;
 			Camera.main.GetComponent<CarGameManager> ().boost--;
 
 		}

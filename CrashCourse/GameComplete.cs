@@ -290,16 +290,15 @@ public class GameComplete : MonoBehaviour {
 	public void Level_Complete()
 	{
 		levelcomplete = true;
-		int lvl = MainMenu.gameLevel;
 		if (MainMenu.mode1)
 		{
-			if (MainMenu.LevelArray1[lvl - 1] == 1)
+			if (MainMenu.LevelArray1[MainMenu.gameLevel - 1] == 1)
 			{
 				MainMenu.LevelArray1[MainMenu.gameLevel] = 1;
 				PlayerPrefsX.SetIntArray("LevelArray1", MainMenu.LevelArray1);
 			} 
 		} else {
-			if (MainMenu.LevelArray2 [lvl - 1] == 1) {
+			if (MainMenu.LevelArray2 [MainMenu.gameLevel - 1] == 1) {
 				MainMenu.LevelArray2 [MainMenu.gameLevel] = 1;
 				PlayerPrefsX.SetIntArray ("LevelArray2", MainMenu.LevelArray2);
 			}
@@ -333,15 +332,14 @@ public class GameComplete : MonoBehaviour {
 	public static void Load_Level_Prefebs()
 	{
 		Time.timeScale = 1;
-		GameObject dummy;
 
 		if (MainMenu.mode1) {
 			if (MainMenu.gameLevel <= 20) {
-				dummy = Instantiate (Resources.Load ("LevelPrefeb/LEVEL_" + MainMenu.gameLevel)) as GameObject;
+				Instantiate (Resources.Load ("LevelPrefeb/LEVEL_" + MainMenu.gameLevel));
 			}
 		} else {
 			if (MainMenu.gameLevel <= 20) {
-				dummy = Instantiate (Resources.Load ("Mode2/LEVELM_" + MainMenu.gameLevel)) as GameObject;
+				Instantiate (Resources.Load ("Mode2/LEVELM_" + MainMenu.gameLevel));
 			}
 		}
 		
@@ -355,8 +353,7 @@ public class GameComplete : MonoBehaviour {
 	{
 		if(off_pause)
 		{
-			UISprite tType = GameObject.Find("Race").GetComponent<UISprite>();
-			tType.spriteName = "Accelerator_2";
+			GameObject.Find("Race").GetComponent<UISprite>().spriteName = "Accelerator_2";
 			if (gamelogic_engine.music == 1){
 				g.audio.Play();
 				g.audio.loop = true;
@@ -376,8 +373,7 @@ public class GameComplete : MonoBehaviour {
 	/// </summary>
 	void RaceOff(GameObject g)
 	{
-		UISprite tType = GameObject.Find("Race").GetComponent<UISprite>();
-		tType.spriteName = "Accelerator1";
+		GameObject.Find("Race").GetComponent<UISprite>().spriteName = "Accelerator1";
 		
 		g.audio.Stop();
 		g.audio.loop = false;
@@ -396,8 +392,7 @@ public class GameComplete : MonoBehaviour {
 	{
 		if(off_pause)
 		{
-			UISprite tType = GameObject.Find("Break").GetComponent<UISprite>();
-			tType.spriteName = "break2";
+			GameObject.Find("Break").GetComponent<UISprite>().spriteName = "break2";
 			if (gamelogic_engine.music == 1){
 				g.audio.Play();
 				g.audio.loop = true;
@@ -412,8 +407,7 @@ public class GameComplete : MonoBehaviour {
 	
 	void BrekOff(GameObject g)
 	{
-		UISprite tType = GameObject.Find("Break").GetComponent<UISprite>();
-		tType.spriteName = "break1";
+		GameObject.Find("Break").GetComponent<UISprite>().spriteName = "break1";
 		g.audio.Stop();
 		g.audio.loop = false;
 		brekoff = true;
@@ -506,13 +500,12 @@ public class GameComplete : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// filled is a float so the division is not integer division. Example: int_Time 40 gives 0.025
-	/// per second.
+	/// 1f keeps the division from being integer division. Example: int_Time 40 gives 0.025 per
+	/// second.
 	/// </summary>
 	void calculation()
 	{
-		float filled = 1;
-		fillvalue = filled / int_Time;
+		fillvalue = 1f / int_Time;
 	}
 	
 	

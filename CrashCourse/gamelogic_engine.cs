@@ -187,7 +187,6 @@ public class gamelogic_engine : MonoBehaviour {
 	}
 	void prompt_cp() {
 		GUI.skin = ads_skin;
-		GUI.skin = ads_skin;
 		
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), game_bg);
 		
