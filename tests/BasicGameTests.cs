@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the basic game (Basic/), one test each, in the order of jobs.md.</summary>
+/// <summary>What a player does in the basic game (Basic/), one test each.</summary>
 public class BasicGameTests : Play
 {
 	static void Basic()

@@ -4,7 +4,7 @@ using com.games.apps.main;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the full game (CrashCourse/), one test each, in the order of jobs.md.</summary>
+/// <summary>What a player does in the full game (CrashCourse/), one test each.</summary>
 public class FullGameTests : Play
 {
 	[Fact]

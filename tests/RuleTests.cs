@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the full game's jobs rest on.</summary>
+/// <summary>The rules that play in the full game rests on.</summary>
 public class RuleTests : Play
 {
 	[Fact]
