@@ -233,7 +233,7 @@ public static class Game
 					Transform t when o.name.EndsWith("(Clone)") => "placed at " + t.position,
 					Camera cam => "camera at " + cam.transform.position,
 					Rigidbody2D r => "at " + r.transform.position + " velocity " + r.velocity + " torque " + r.torque,
-					AudioSource a => "audio " + a.clip + (a.playing ? " playing" : " stopped") + (a.loop ? " loop" : "") + " volume " + a.volume + " plays " + a.plays,
+					AudioSource a => "audio " + a.clip + (a.isPlaying ? " playing" : " stopped") + (a.loop ? " loop" : "") + " volume " + a.volume + " plays " + a.plays,
 					_ => null
 				};
 				if (value != null) Host.Print("  " + Path(o) + ": " + value);

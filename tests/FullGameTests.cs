@@ -116,10 +116,10 @@ public class FullGameTests : Play
 		Run("tap GameComplete RaceOn Race");
 		var race = Part<AudioSource>("Race");
 		Assert.Equal("Accelerator_2", Part<UISprite>("Race").spriteName);
-		Assert.True(race.playing && race.loop);
+		Assert.True(race.isPlaying && race.loop);
 		Run("tap GameComplete RaceOff Race", "tap GameComplete BrekOn Break");
 		Assert.Equal("Accelerator1", Part<UISprite>("Race").spriteName);
-		Assert.False(race.playing);
+		Assert.False(race.isPlaying);
 		Assert.Equal("break2", Part<UISprite>("Break").spriteName);
 		Assert.True(Part<AudioSource>("Break").loop);
 		Run("tap GameComplete BrekOff Break");

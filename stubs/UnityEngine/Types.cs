@@ -87,11 +87,10 @@ namespace UnityEngine
 		public bool loop;
 		public AudioClip clip;
 		/// <summary>The host's record: whether it plays, and how many plays were started.</summary>
-		internal bool playing;
+		public bool isPlaying { get; private set; }
 		internal int plays;
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; plays++; }
-		public void Stop() { playing = false; }
+		public void Play() { isPlaying = true; plays++; }
+		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip one) { clip = one; plays++; }
 	}
 
